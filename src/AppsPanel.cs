@@ -1,0 +1,172 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.UI;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
+
+
+/// <summary>
+/// Fills the apps panel each time it is enabled, using an XML list loaded from configUrl with one
+/// prefab per row.
+/// </summary>
+public class AppsPanel : MonoBehaviour
+{
+    [SerializeField]
+    string configUrl;
+    public GameObject appPrefab;
+    private XmlDocument xmlDoc;
+    private string xml;
+    public GameObject noInternetPanel;
+
+    [SerializeField]
+    private Transform layoutParent;
+
+    private RectTransform layoutParentOriginalPosition;
+
+    List<System.Collections.Generic.Dictionary<string, string>> allTextDic;
+
+    private string temporaryTextFileName = "appsRemote";
+
+    void Awake()
+    {
+        // This holds the RectTransform itself, not a copy, so Refresh resets localPosition to the
+        // current value rather than a saved one.
+        layoutParentOriginalPosition = layoutParent.GetComponent<RectTransform>();
+    }
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (configUrl.Length == 0)
+        {
+            Debug.Log("!!! MISSING CONFIG LINK");
+            return;
+        }
+    }
+
+    private void OnEnable()
+    {
+        Refresh();    
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+
+    /// <summary>
+    /// Expects a document root with row elements that each hold at least two string elements: store
+    /// link first, icon link second. A row with fewer makes ElementAt throw.
+    /// </summary>
+    public List<System.Collections.Generic.Dictionary<string, string>> parseFile()
+    {
+
+        XDocument doc1 = XDocument.Parse(xmlDoc.OuterXml);
+       
+        IEnumerable<XElement> records =
+        doc1.Element("document").Elements("row");
+
+        List<System.Collections.Generic.Dictionary<string, string>> everything_data =
+           new List<System.Collections.Generic.Dictionary<string, string>>();
+
+        foreach (var record in records)
+        {
+            var fields = record.Elements("string");
+
+            XElement storeLink = fields.ElementAt(0);
+
+            XElement iconLink = fields.ElementAt(1);
+            
+            // The string tags are removed by text replacement on the serialized element, so any
+            // attributes or entity escapes stay in the result.
+            string stringStoreLink = storeLink.ToString().Replace("<string>", System.String.Empty).Replace("</string>", System.String.Empty);
+
+            string stringIconLink = iconLink.ToString().Replace("<string>", System.String.Empty).Replace("</string>", System.String.Empty);
+
+            System.Collections.Generic.Dictionary<string, string> result = new Dictionary<string, string>();
+
+            result.Add("storeLink", stringStoreLink);
+            result.Add("iconLink", stringIconLink);
+            everything_data.Add(result);
+            // Items are created while parsing, so every row in the list also has a panel item.
+            CreateApp(result);
+        }
+
+        return everything_data;
+    }
+
+    private void CreateApp(System.Collections.Generic.Dictionary<string, string> dic)
+    {
+        GameObject go = Instantiate(appPrefab);
+
+        // Resetting the scale after reparenting undoes the scale change that SetParent's
+        // world-position keeping brings in under a scaled canvas.
+        go.transform.SetParent(layoutParent);
+        go.transform.localScale = new Vector3(1f,1f,1f);
+
+        go.GetComponent<AppPrefabScript>().CreateApp(dic["storeLink"], dic["iconLink"]);
+    }
+
+    IEnumerator checkInternetConnection()
+    {
+        // Only the error matters here. Failure shows the no-internet panel, but LoadConfig is
+        // started anyway.
+        WWW www = new WWW("http://google.com");
+    yield return www;
+        if (www.error != null)
+        {
+             noInternetPanel.SetActive(true);
+        }
+        else
+        {
+            Debug.Log("error == null");
+       }
+    }
+
+    IEnumerator LoadConfig()
+    {
+        Debug.Log("load config");
+        WWW www = new WWW(configUrl);
+        yield return www;
+
+        Debug.Log("loadconfig no error");
+
+        string xml = www.text;
+        Debug.Log("THIS IS THE XML: "+ xml);
+
+        xmlDoc = new XmlDocument();
+        // A null resolver keeps LoadXml from fetching external entities or DTDs named in the
+        // remote file.
+        xmlDoc.XmlResolver = null;
+        xmlDoc.LoadXml(xml);
+
+        allTextDic = parseFile();
+
+
+    }
+
+    public void Refresh()
+    {
+        Debug.Log("layourParent childcount: "+ layoutParent.childCount);
+        layoutParent.gameObject.SetActive(true);
+      int fuk = layoutParent.childCount;
+        if (fuk > 0)
+        {
+            // The loop stops at i > 0, so the child at index 0 is kept.
+            for (int i = fuk - 1; i > 0; i--)
+            {
+                Destroy(layoutParent.GetChild(i).gameObject);
+             }
+        }
+        layoutParent.GetComponent<RectTransform>().localPosition = layoutParentOriginalPosition.localPosition;
+        noInternetPanel.SetActive(false);
+
+
+        StartCoroutine(checkInternetConnection());
+        StartCoroutine(LoadConfig());
+    }
+}
