@@ -15,6 +15,7 @@ public class CPController : MonoBehaviour
     public GameObject MissionTextBack;
 
     public GameObject UICAM;
+    public GameObject Arrow;
 
     void Awake()
     {
@@ -27,6 +28,7 @@ public class CPController : MonoBehaviour
         CPCounter = 0;
         currCP = CheckPoints[CPCounter];
         currCP.gameObject.SetActive(true);
+        Arrow.SetActive(true);
 
         Debug.Log(currCP.name);
         MissionTextBack.gameObject.SetActive(true);

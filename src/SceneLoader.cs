@@ -56,7 +56,7 @@ public class SceneLoader : MonoBehaviour
         LoadLevelByID(SceneManager.GetActiveScene().buildIndex - 1);
     }
 
-    public void LoadLevelByName(string sceneName)
+    public void LoadLevelByName(string sceneName = null)
     {
         if (!Busy)
         {
