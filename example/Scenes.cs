@@ -188,7 +188,7 @@ public static class Scenes
         Obj("SP1", z: -5);
         Obj("SP2", z: 5);
         Obj("ManekenLoader").AddComponent<ManekenLoader>();
-        Obj("RCC_Camera", null, false).AddComponent<RCC_Camera>();
+        Obj("RCC_Camera").AddComponent<RCC_Camera>();
         Obj("WallsController").AddComponent<WallsController>();
         Obj("GarageWall").AddComponent<GarageWallHit>();
         Obj("TPSCanvas");

@@ -87,6 +87,8 @@ public class GarageController : MonoBehaviour {
 	/// Called when a car is selected. Unknown car names leave the last label text unchanged.
 	/// </summary>
 	public void ShowGUI(Transform car) {
+		currCar = car.GetComponent<RCC_CarControllerV3> ();
+		PlayerPrefs.SetString ("carName", car.name);
 		CarStatsWindow.gameObject.SetActive (true);
 		GetInButton.interactable = true;
 		// Enlarges the get-in button to draw attention to it, and HideGUI sets it back.
