@@ -122,13 +122,13 @@ public class levelSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// Sums stars over every level except the last, because the loop stops at Length - 1.
+    /// Sums stars over every level.
     /// </summary>
     int TotalStarsCount()
     {
         int totalStarCount = 0;
 
-        for (int i = 0; i < LevelImages.Length - 1; i++)
+        for (int i = 0; i < LevelImages.Length; i++)
         {
             totalStarCount += LevelStarCount(i);
             Debug.Log("levelID: " + i.ToString() + "'starscount: " + LevelStarCount(i).ToString());
@@ -282,7 +282,7 @@ public class levelSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// The global total is out of Length * 3 stars, but TotalStarsCount skips the last level.
+    /// The global total is out of Length * 3 stars.
     /// </summary>
     void OnEnable()
     {
@@ -542,8 +542,8 @@ public class levelSelect : MonoBehaviour
     }
 
     /// <summary>
-    /// Advances to the level after the current scene, wrapping to 0 once the last index (Length -
-    /// 1) is reached.
+    /// Advances to the level after the current scene, wrapping to 0 past the last index (Length -
+    /// 1).
     /// </summary>
     public void PlayNext()
     {
@@ -554,7 +554,7 @@ public class levelSelect : MonoBehaviour
         {
             levelID += 1;
 
-            if(levelID >= LevelImages.Length - 1)
+            if(levelID >= LevelImages.Length)
             {
                 levelID = 0;
             }
@@ -567,7 +567,7 @@ public class levelSelect : MonoBehaviour
         {
             levelID += 1;
 
-            if (levelID >= LevelImages.Length - 1)
+            if (levelID >= LevelImages.Length)
             {
                 levelID = 0;
                 LoadLevel();
