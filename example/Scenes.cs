@@ -14,7 +14,7 @@ public static class Scenes
 {
     static readonly string[] CarNames = { "L06", "L08", "Z130" };
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-    static GameObject loadPanel, rccCamera, slowMo;
+    static GameObject loadPanel, slowMo, dashboard;
 
     public static void Register()
     {
@@ -250,8 +250,7 @@ public static class Scenes
     /// <summary>The level kit: camera, cars, round-end panel with level select, rate-us panel, HUD buttons.</summary>
     static GameObject[] Level(bool carContainer, Action<GameObject> carParts = null, bool slowMoShown = true)
     {
-        rccCamera = Obj("RCCCAMERA");
-        rccCamera.AddComponent<RCC_Camera>();
+        Obj("RCCCAMERA").AddComponent<RCC_Camera>();
         Obj("RCC_CustomizerExample").AddComponent<RCC_CustomizerExample>();
         var cars = Cars(carContainer ? Obj("CarContainer").transform : null, carParts);
         if (carContainer) Set(cars[0].transform.parent.gameObject.AddComponent<CarContainer>(), "cars", cars);
@@ -268,7 +267,8 @@ public static class Scenes
         slowMo.AddComponent<SlowMoOnOff>();
         Obj("RestartButton").AddComponent<RestartButton>();
         Obj("ViydiPlz").AddComponent<ViydiPlz>();
-        var gauge = Obj("NoSFill");
+        dashboard = Obj("dashboard", null, false);
+        var gauge = Obj("NoSFill", dashboard.transform);
         gauge.AddComponent<RCC_DashboardInputs>();
         gauge.AddComponent<NoSFill>();
         var controls = Obj("ControlButtons");
@@ -405,7 +405,7 @@ public static class Scenes
     {
         var cars = Level(false);
         Obj("FractureRoot").AddComponent<FracturesClear>();
-        Obj("dashboard");
+        dashboard.SetActive(true);
         Obj("missionText");
         for (int i = 1; i <= 3; i++)
         {
@@ -419,7 +419,7 @@ public static class Scenes
     {
         Level(true);
         Obj("mission");
-        Obj("dashboard");
+        dashboard.SetActive(true);
         Set(Obj("CityGameController").AddComponent<CityGameController>(), "CP", Enumerable.Range(0, 3).Select(i =>
         {
             var checkpoint = Obj("CP" + i, null, false, z: 100 * (i + 1));

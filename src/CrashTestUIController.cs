@@ -43,9 +43,8 @@ public class CrashTestUIController : MonoBehaviour
         {
             Stars[i].sprite = emptyStar;
         }
-        // One star per 66 km/h, so a best of 200 gives 3. A best over 263 gives 4 and goes past a
-        // 3-image Stars array.
-        int count = (PlayerPrefs.GetInt("CrashTestWallMaxSpeed", 0) / 66);
+        // One star per 66 km/h, at most 3, so a best of 200 gives 3.
+        int count = Mathf.Min(PlayerPrefs.GetInt("CrashTestWallMaxSpeed", 0) / 66, 3);
         Debug.Log(count);
 
         for (int i = 0; i < count; i++)
@@ -61,8 +60,8 @@ public class CrashTestUIController : MonoBehaviour
     {
         StartCoroutine(ShowDelayedAd());
         // Round stars use 70 per star, unlike the 66 for the best record, so a 200 km/h round
-        // gives 2.
-        int countStars = (int)speed / 70;
+        // gives 2; at most 3.
+        int countStars = Mathf.Min((int)speed / 70, 3);
         GameEndPanel.Instance.SetStars(countStars);
 
         // ImpactStats saves the best before this call, so the best shown already includes this

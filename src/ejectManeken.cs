@@ -10,11 +10,11 @@ public class ejectManeken : MonoBehaviour {
 
 
 	/// <summary>
-	/// The check reads firstCollision, but this class never sets it, so every wall hit ejects
-	/// again.
+	/// Only the first wall hit ejects.
 	/// </summary>
 	public void OnCollisionEnter(Collision collision) {
 		if (!firstCollision && collision.gameObject.tag == "wall") {
+			firstCollision = true;
 			Debug.Log ("EJECT COLLISION");
 			
 			EjectDriver();

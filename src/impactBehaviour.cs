@@ -45,8 +45,9 @@ public class impactBehaviour : MonoBehaviour {
     }
 
     public void OnCollisionEnter(Collision collision) {
-        // firstCollision is never set here, so every wall hit ejects again.
+        // Only the first wall hit ejects.
         if (!firstCollision && collision.gameObject.tag == "wall") {
+            firstCollision = true;
 
             EjectDriver();
 
