@@ -77,7 +77,7 @@ public static class Host
                 default: Console.Error.WriteLine("unknown command: " + words[0]); break;
             }
         }
-        catch (Exception e) when (!(e is TargetInvocationException))
+        catch (Exception e)
         {
             Console.Error.WriteLine(e.Message);
         }
@@ -89,19 +89,14 @@ public static class Host
         int arity = arg.Length > 0 ? 1 : 0;
         foreach (var c in target.GetComponents<Component>())
         {
-            var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public, null,
-                arity == 0 ? Type.EmptyTypes : new[] { ParameterType(c.GetType(), method) ?? typeof(string) }, null);
+            var m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == arity);
             if (m == null) continue;
-            var value = arity == 0 ? null : Convert(arg, m.GetParameters()[0].ParameterType);
-            try { m.Invoke(c, arity == 0 ? null : new[] { value }); }
+            try { m.Invoke(c, arity == 0 ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) }); }
             catch (TargetInvocationException e) { Console.Error.WriteLine(e.InnerException); }
             return;
         }
         throw new ArgumentException("no method " + method + " on " + target.name);
     }
-
-    static Type ParameterType(Type type, string method) =>
-        type.GetMethods().FirstOrDefault(m => m.Name == method && m.GetParameters().Length == 1)?.GetParameters()[0].ParameterType;
 
     static object Convert(string arg, Type type)
     {
