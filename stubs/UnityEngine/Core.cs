@@ -262,8 +262,7 @@ namespace UnityEngine
             building = true;
             try { buildList[index].build(); }
             finally { building = false; }
-            foreach (var g in objects.Skip(first).ToList())
-                if (g.activeInHierarchy) foreach (var c in g.components.ToList()) if (g.activeInHierarchy) Wake(c);
+            WakeAll(objects.Skip(first));
         }
 
         internal static bool InScene(GameObject g) => objects.Contains(g);
@@ -288,8 +287,14 @@ namespace UnityEngine
 
         internal static void WakeTree(GameObject root)
         {
-            if (building || !InScene(root)) return;
-            foreach (var g in Tree(root).ToList()) if (g.activeInHierarchy) foreach (var c in g.components.ToList()) Wake(c);
+            if (!building && InScene(root)) WakeAll(Tree(root));
+        }
+
+        /// <summary>Awake and OnEnable for the objects still active in hierarchy when their turn comes.</summary>
+        static void WakeAll(IEnumerable<GameObject> gameObjects)
+        {
+            foreach (var g in gameObjects.ToList())
+                foreach (var c in g.components.ToList()) if (g.activeInHierarchy) Wake(c);
         }
 
         internal static void Activate(GameObject g)
