@@ -79,9 +79,9 @@ public class DesertGameCntrl : MonoBehaviour
             Stars[i].sprite = emptyStar;
         }
 
-        // One star per third of the total, in integer division. With a total of 30, 10 smashed
-        // earn 1 star. A TotalObjCount below 3 divides by zero.
-        int count = (PlayerPrefs.GetInt("DesertObjsCrashed", 0) / (TotalObjCount/3));
+        // One star per third of the total, in integer division, capped at 3. With a total of 30,
+        // 10 smashed earn 1 star. A TotalObjCount below 3 divides by zero.
+        int count = Mathf.Min(PlayerPrefs.GetInt("DesertObjsCrashed", 0) / (TotalObjCount/3), 3);
         for (int i = 0; i < count; i++)
         {
 

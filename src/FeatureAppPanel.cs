@@ -63,8 +63,8 @@ public class FeatureAppPanel : MonoBehaviour
     {
         if(PlayerPrefs.GetInt("FeatureAppClicked", 0) == 1)
         {
-            // SetActive(false) does not return, so the lines below still run this frame.
             this.gameObject.SetActive(false);
+            return;
         }
 
         // Defaults are kept in case the connection check fails.

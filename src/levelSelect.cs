@@ -536,6 +536,7 @@ public class levelSelect : MonoBehaviour
                 Debug.Log("The ad was skipped before reaching the end.");
                 break;
             case ShowResult.Failed:
+                AdBlockPanel.SetActive(true);
                 BlockAdPanel.Instance.NoInternet();
                 break;
         }

@@ -63,7 +63,7 @@ public class AppsTests
             Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.carcrashsimulator", output);
             Assert.Equal(1, PlayerPrefs.GetInt("FeatureAppClicked"));
             Host.Start("Menu");
-            Game.Do("wait 0.02");
+            Assert.DoesNotContain("Coroutine couldn't be started", Game.Do("wait 0.02"));
             Assert.False(Game.Shown("FeatureAppPanel"));
         }
         finally

@@ -27,4 +27,13 @@ public class DesertTests
         Assert.Equal("6", Game.Text("bestScore"));
         Assert.Equal(new[] { "fullStar", "fullStar", "fullStar" }, Game.Stars("DesertGameCntrl"));
     }
+
+    [Fact]
+    public void RecordPastTheTotalShowsThreeStars()
+    {
+        Game.Start("Desert", ("DesertObjsCrashed", 8), ("carName", "L08"));
+        Assert.DoesNotContain("Exception", Game.Do("wait 0.1"));
+        Assert.Equal(("8", "0/6"), (Game.Text("bestScore"), Game.Text("CurrProgress")));
+        Assert.Equal(new[] { "fullStar", "fullStar", "fullStar" }, Game.Stars("DesertGameCntrl"));
+    }
 }

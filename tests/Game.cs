@@ -25,14 +25,15 @@ public static class Game
         Host.Start(scene);
     }
 
-    /// <summary>Runs the commands and returns what the game printed.</summary>
+    /// <summary>Runs the commands and returns what the game printed, errors included.</summary>
     public static string Do(params string[] commands)
     {
         var output = new StringWriter();
-        var stdout = Console.Out;
+        var (stdout, stderr) = (Console.Out, Console.Error);
         Console.SetOut(output);
+        Console.SetError(output);
         try { foreach (var c in commands) Host.Do(c); }
-        finally { Console.SetOut(stdout); }
+        finally { Console.SetOut(stdout); Console.SetError(stderr); }
         return output.ToString();
     }
 

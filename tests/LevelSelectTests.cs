@@ -25,6 +25,10 @@ public class LevelSelectTests
         Advertisement.result = ShowResult.Skipped;
         Game.Do("tap levelSelect LoadLevel", "wait 1");
         Assert.Equal("garage 1", Game.Scene);
+        Advertisement.result = ShowResult.Failed;
+        Assert.DoesNotContain("Exception", Game.Do("tap levelSelect LoadLevel", "wait 1"));
+        Assert.True(Game.Shown("AdBlockPanel/noInternetPanel") && !Game.Shown("blockAdPanelContent") && Game.Shown("levelSelect/IconblockObj"));
+        Assert.Equal("garage 1", Game.Scene);
         Advertisement.result = ShowResult.Finished;
         var output = Game.Do("tap levelSelect LoadLevel", "wait 1");
         Assert.Contains("Advertisement shown: levelopenrewardvideo", output);
