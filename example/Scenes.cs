@@ -143,9 +143,10 @@ public static class Scenes
         var mirror = Obj("GetSliderValue");
         Set(mirror.AddComponent<Slider>(), "maxValue", 100f);
         mirror.AddComponent<GetSliderValue>();
-        Obj("menuRateUsCheck").AddComponent<menuRateUsCheck>();
+        var rateUs = Obj("menuRateUsCheck");
+        rateUs.AddComponent<menuRateUsCheck>();
+        rateUs.AddComponent<rateUsButton>();
         Obj("rateUsMenuCheck").AddComponent<rateUsMenuCheck>();
-        Obj("rateUsButton").AddComponent<rateUsButton>();
         var prefab = Obj("AppPrefab");
         prefab.AddComponent<Image>();
         prefab.AddComponent<AppPrefabScript>();
