@@ -135,9 +135,12 @@ public static class Host
             foreach (var c in g.GetComponents<Component>())
             {
                 if (c is Text t) lines.Add(Path(g) + ": " + t.text.Replace("\n", " | "));
-                if (c is Image i && (i.sprite != null || i.fillAmount < 1 || !i.color.Equals(Color.white)))
-                    lines.Add(Path(g) + ":" + (i.sprite != null ? " sprite " + i.sprite.name : "") + (i.fillAmount < 1 ? " fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "")
-                        + (i.color.Equals(Color.white) ? "" : " color " + i.color));
+                if (c is Image i)
+                {
+                    string look = (i.sprite != null ? " sprite " + i.sprite.name : "") + (i.fillAmount < 1 ? " fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "")
+                        + (i.color.Equals(Color.white) ? "" : " color " + i.color);
+                    if (look.Length > 0) lines.Add(Path(g) + ":" + look);
+                }
                 if (c is CarBodyMaterials m) lines.Add(Path(g) + ": body " + m.BodyMaterial.color);
                 if (c is Animator a && a.Triggers.Count > 0) lines.Add(Path(g) + ": animator " + string.Join(", ", a.Triggers));
             }
