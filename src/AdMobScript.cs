@@ -16,6 +16,10 @@ public class AdMobScript : MonoBehaviour {
 	public void RequestInterstitial()
     {
         string adUnitId = "YOUR_AD_UNIT_ID";
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
         interstitial.LoadAd(CreateAdRequest());
     }

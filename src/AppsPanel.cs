@@ -24,7 +24,7 @@ public class AppsPanel : MonoBehaviour
     [SerializeField]
     private Transform layoutParent;
 
-    private RectTransform layoutParentOriginalPosition;
+    private Vector3 layoutParentOriginalPosition;
 
     List<System.Collections.Generic.Dictionary<string, string>> allTextDic;
 
@@ -32,9 +32,8 @@ public class AppsPanel : MonoBehaviour
 
     void Awake()
     {
-        // This holds the RectTransform itself, not a copy, so Refresh resets localPosition to the
-        // current value rather than a saved one.
-        layoutParentOriginalPosition = layoutParent.GetComponent<RectTransform>();
+        // A copy of the starting position, which Refresh restores.
+        layoutParentOriginalPosition = layoutParent.GetComponent<RectTransform>().localPosition;
     }
 
     // Start is called before the first frame update
@@ -81,11 +80,9 @@ public class AppsPanel : MonoBehaviour
 
             XElement iconLink = fields.ElementAt(1);
             
-            // The string tags are removed by text replacement on the serialized element, so any
-            // attributes or entity escapes stay in the result.
-            string stringStoreLink = storeLink.ToString().Replace("<string>", System.String.Empty).Replace("</string>", System.String.Empty);
+            string stringStoreLink = storeLink.Value;
 
-            string stringIconLink = iconLink.ToString().Replace("<string>", System.String.Empty).Replace("</string>", System.String.Empty);
+            string stringIconLink = iconLink.Value;
 
             System.Collections.Generic.Dictionary<string, string> result = new Dictionary<string, string>();
 
@@ -132,6 +129,10 @@ public class AppsPanel : MonoBehaviour
         Debug.Log("load config");
         WWW www = new WWW(configUrl);
         yield return www;
+        if (www.error != null)
+        {
+            yield break;
+        }
 
         Debug.Log("loadconfig no error");
 
@@ -162,7 +163,7 @@ public class AppsPanel : MonoBehaviour
                 Destroy(layoutParent.GetChild(i).gameObject);
              }
         }
-        layoutParent.GetComponent<RectTransform>().localPosition = layoutParentOriginalPosition.localPosition;
+        layoutParent.GetComponent<RectTransform>().localPosition = layoutParentOriginalPosition;
         noInternetPanel.SetActive(false);
 
 

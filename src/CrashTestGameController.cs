@@ -70,8 +70,8 @@ Time.timeScale = 1;
         dist = charPos - wallPos;
         Debug.Log(speed.ToString());
 
-        // Deform is speed ±30% of speed, clamped to 0–100. For example, at 80 it falls between 56
-        // and 104, which clamps to 56–100.
+        // Deform is speed ±70% of speed, clamped to 0–100, as in the other levels. For example, at 80
+        // it falls between 24 and 136, which clamps to 24–100.
         float speedtopercentdeform = Mathf.Clamp(speed + Random.Range((speed - (speed * .3f)) * -1, speed - (speed * .3f)), 0, 100); //Deform
         // Survival chance is 100 minus (speed ±50%) clamped, so at 80 the range is 0 to 60.
         float speedtopercentChance = 100 - Mathf.Clamp(speed + Random.Range((speed - (speed * .5f)) * -1, speed - (speed * .5f)), 0, 100); //CHANCE

@@ -2,10 +2,14 @@ using UnityEngine;
 
 public class DesertProps : MonoBehaviour {
 
+	private bool crashed;
+
 	/// <summary>
-	/// Every collision on this prop reports a crash, so one prop can report several times.
+	/// Only the first collision on this prop reports a crash.
 	/// </summary>
 	void OnCollisionEnter() {
+		if (crashed) return;
+		crashed = true;
 
 
 		Debug.Log(transform.name + "Destroyed");

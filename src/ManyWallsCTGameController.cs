@@ -203,7 +203,7 @@ public class ManyWallsCTGameController : MonoBehaviour {
 			}
 			
 			GameEndPanel.Instance.SetStars(a);
-			GameEndPanel.Instance.PrintCurrentAndBestResult(CrashedWallsCount,PlayerPrefs.GetInt("WallsCrashed",0),13,"walls" );
+			GameEndPanel.Instance.PrintCurrentAndBestResult(CrashedWallsCount,PlayerPrefs.GetInt("WallsCrashed",0),TotalWallsCount,"walls" );
 			// Adds ±70% jitter: a 50 km/h crash gives 15..85, clamped to 0..100.
 			float p=Mathf.Clamp(crashSpeed+Random.Range((crashSpeed-crashSpeed*0.3f)*-1,crashSpeed-crashSpeed*0.3f), 0, 100);
 			// Survival is 100 minus a ±50% jitter: at 50 km/h, 25..75.

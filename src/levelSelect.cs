@@ -549,12 +549,11 @@ public class levelSelect : MonoBehaviour
     public void PlayNext()
     {
         GetCurrLevel();
+        levelID += 1;
 
-        // The lock check runs on the current level, before levelID is incremented.
+        // The lock check runs on the next level.
         if (BlockCheck())
         {
-            levelID += 1;
-
             if(levelID >= LevelImages.Length)
             {
                 levelID = 0;
@@ -566,8 +565,6 @@ public class levelSelect : MonoBehaviour
         }
         else
         {
-            levelID += 1;
-
             if (levelID >= LevelImages.Length)
             {
                 levelID = 0;

@@ -20,7 +20,7 @@ public class AppsTests
         Assert.True(Game.Shown("AppsPanel/noInternetPanel"));
         var entry = layout.GetChild(1);
         Assert.Equal((1f, 8), (entry.localScale.x, entry.GetComponent<Image>().sprite.texture.width));
-        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.EvvoZo.CarCrashTestVAZ2106", Game.Do("tap Layout/AppPrefab(Clone) OpenStore"));
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.EvvoZo.CarCrashTestVAZ2106&hl=en\n", Game.Do("tap Layout/AppPrefab(Clone) OpenStore"));
         Game.Do("tap AppsPanel Refresh", "wait 0.1");
         Assert.Equal(3, layout.childCount);
         Assert.Equal("Header", layout.GetChild(0).name);

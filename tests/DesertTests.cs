@@ -7,7 +7,7 @@ public class DesertTests
     public void SixCrashesEndTheRoundAndKeepTheRecord()
     {
         Game.Start("Desert", ("carName", "L06"));
-        Game.Do("tap DesertGameCntrl GameStart", "wait 3.5", "drive 60", "hit Prop1", "hit Prop2");
+        Game.Do("tap DesertGameCntrl GameStart", "wait 3.5", "drive 60", "hit Prop1", "hit Prop1", "hit Prop2");
         Assert.True(Game.Shown("control") && Game.Shown("pauseBtn"));
         Assert.Equal(("2/6", 2), (Game.Text("CurrProgress"), PlayerPrefs.GetInt("DesertObjsCrashed")));
         Assert.Equal(2, Game.Find("FractureRoot").transform.childCount);

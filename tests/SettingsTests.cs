@@ -89,6 +89,6 @@ public class SettingsTests
         Assert.Equal("WallCrashTest", Game.Scene);
         Assert.Contains("Interstitial requested", output);
         output = Game.Do("tap PauseButton ShowAd");
-        Assert.Equal("Interstitial shown: YOUR_AD_UNIT_ID\nInterstitial requested: YOUR_AD_UNIT_ID\n", output);
+        Assert.Equal("Interstitial shown: YOUR_AD_UNIT_ID\nInterstitial destroyed: YOUR_AD_UNIT_ID\nInterstitial requested: YOUR_AD_UNIT_ID\n", output);
     }
 }

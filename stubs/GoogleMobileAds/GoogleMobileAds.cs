@@ -1,5 +1,5 @@
 // Plain stand-in for the Google Mobile Ads package: no ad network here, an interstitial loads at
-// once and is spent when shown.
+// once, is spent when shown and released when destroyed.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -31,6 +31,12 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             Console.WriteLine("Interstitial shown: " + adUnitId);
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
+            Console.WriteLine("Interstitial destroyed: " + adUnitId);
         }
     }
 }
