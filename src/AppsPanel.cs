@@ -26,7 +26,7 @@ public class AppsPanel : MonoBehaviour
 
     private Vector3 layoutParentOriginalPosition;
 
-    List<System.Collections.Generic.Dictionary<string, string>> allTextDic;
+    List<Dictionary<string, string>> allTextDic;
 
     private string temporaryTextFileName = "appsRemote";
 
@@ -61,33 +61,25 @@ public class AppsPanel : MonoBehaviour
     /// Expects a document root with row elements that each hold at least two string elements: store
     /// link first, icon link second. A row with fewer makes ElementAt throw.
     /// </summary>
-    public List<System.Collections.Generic.Dictionary<string, string>> parseFile()
+    public List<Dictionary<string, string>> parseFile()
     {
 
-        XDocument doc1 = XDocument.Parse(xmlDoc.OuterXml);
+        XDocument doc = XDocument.Parse(xmlDoc.OuterXml);
        
         IEnumerable<XElement> records =
-        doc1.Element("document").Elements("row");
+        doc.Element("document").Elements("row");
 
-        List<System.Collections.Generic.Dictionary<string, string>> everything_data =
-           new List<System.Collections.Generic.Dictionary<string, string>>();
+        List<Dictionary<string, string>> everything_data =
+           new List<Dictionary<string, string>>();
 
         foreach (var record in records)
         {
             var fields = record.Elements("string");
 
-            XElement storeLink = fields.ElementAt(0);
+            Dictionary<string, string> result = new Dictionary<string, string>();
 
-            XElement iconLink = fields.ElementAt(1);
-            
-            string stringStoreLink = storeLink.Value;
-
-            string stringIconLink = iconLink.Value;
-
-            System.Collections.Generic.Dictionary<string, string> result = new Dictionary<string, string>();
-
-            result.Add("storeLink", stringStoreLink);
-            result.Add("iconLink", stringIconLink);
+            result.Add("storeLink", fields.ElementAt(0).Value);
+            result.Add("iconLink", fields.ElementAt(1).Value);
             everything_data.Add(result);
             // Items are created while parsing, so every row in the list also has a panel item.
             CreateApp(result);
@@ -96,7 +88,7 @@ public class AppsPanel : MonoBehaviour
         return everything_data;
     }
 
-    private void CreateApp(System.Collections.Generic.Dictionary<string, string> dic)
+    private void CreateApp(Dictionary<string, string> dic)
     {
         GameObject go = Instantiate(appPrefab);
 
@@ -154,11 +146,11 @@ public class AppsPanel : MonoBehaviour
     {
         Debug.Log("layourParent childcount: "+ layoutParent.childCount);
         layoutParent.gameObject.SetActive(true);
-      int fuk = layoutParent.childCount;
-        if (fuk > 0)
+      int childCount = layoutParent.childCount;
+        if (childCount > 0)
         {
             // The loop stops at i > 0, so the child at index 0 is kept.
-            for (int i = fuk - 1; i > 0; i--)
+            for (int i = childCount - 1; i > 0; i--)
             {
                 Destroy(layoutParent.GetChild(i).gameObject);
              }
