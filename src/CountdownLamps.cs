@@ -36,28 +36,28 @@ public class CountdownLamps : MonoBehaviour
             switch (time)
             {
                 case 3:
-                    foreach (Light L3 in red)
+                    foreach (Light lamp in red)
                     {
                         // A range of 7 means lit; 0.5 means dimmed.
-                        L3.range = 7;
+                        lamp.range = 7;
                     }
                     break;
                 case 2:
-                    foreach (Light L2 in red)
+                    foreach (Light lamp in red)
                     {
-                        L2.range = 7;
+                        lamp.range = 7;
                     }
                     break;
                 case 1:
-                    foreach (Light L1 in yellow)
+                    foreach (Light lamp in yellow)
                     {
-                        L1.range = 7;
+                        lamp.range = 7;
                     }
                     break;
                 case 0:
-                    foreach (Light L0 in green)
+                    foreach (Light lamp in green)
                     {
-                        L0.range = 7;
+                        lamp.range = 7;
                     }
                     break;
                 default:
@@ -76,19 +76,19 @@ public class CountdownLamps : MonoBehaviour
     /// </summary>
     void NormalizeLight()
     {
-        foreach (Light SN3 in green)
+        foreach (Light lamp in green)
         {
-            SN3.range = 0.5f;
+            lamp.range = 0.5f;
         }
 
-        foreach (Light SN2 in yellow)
+        foreach (Light lamp in yellow)
         {
-            SN2.range = 0.5f;
+            lamp.range = 0.5f;
         }
 
-        foreach (Light SN1 in red)
+        foreach (Light lamp in red)
         {
-            SN1.range = 0.5f;
+            lamp.range = 0.5f;
         }
     }
 }

@@ -91,8 +91,8 @@ public class ManyWallsCTGameController : MonoBehaviour {
 
 		// Integer division, so TotalWallsCount must be at least 3. With 13 walls the divisor is 4,
 		// and a best of 9 gives 2 stars.
-		int a = PlayerPrefs.GetInt("WallsCrashed",0) / (TotalWallsCount/3);
-		for(int i = 0; i < a; i++)
+		int starsCount = PlayerPrefs.GetInt("WallsCrashed",0) / (TotalWallsCount/3);
+		for(int i = 0; i < starsCount; i++)
 			Stars[i].sprite = fullStar;	
 
 		bestResult.text =PlayerPrefs.GetInt("WallsCrashed",0).ToString() + " /" + TotalWallsCount.ToString() + " walls";
@@ -195,23 +195,23 @@ public class ManyWallsCTGameController : MonoBehaviour {
 				PlayerPrefs.SetInt("WallsCrashed",CrashedWallsCount);
 			}
 			// One star per 4 walls, at most 3; for example, 9 walls gives 2 stars.
-			int a=CrashedWallsCount/4;
+			int starsCount=CrashedWallsCount/4;
 			
-			if(a>3)
+			if(starsCount>3)
 			{
-				a=3;
+				starsCount=3;
 			}
 			
-			GameEndPanel.Instance.SetStars(a);
+			GameEndPanel.Instance.SetStars(starsCount);
 			GameEndPanel.Instance.PrintCurrentAndBestResult(CrashedWallsCount,PlayerPrefs.GetInt("WallsCrashed",0),TotalWallsCount,"walls" );
 			// Adds ±70% jitter: a 50 km/h crash gives 15..85, clamped to 0..100.
-			float p=Mathf.Clamp(crashSpeed+Random.Range((crashSpeed-crashSpeed*0.3f)*-1,crashSpeed-crashSpeed*0.3f), 0, 100);
+			float deformPercent=Mathf.Clamp(crashSpeed+Random.Range((crashSpeed-crashSpeed*0.3f)*-1,crashSpeed-crashSpeed*0.3f), 0, 100);
 			// Survival is 100 minus a ±50% jitter: at 50 km/h, 25..75.
-			float p2=100-Mathf.Clamp(crashSpeed+Random.Range((crashSpeed-crashSpeed*0.5f)*-1,crashSpeed-crashSpeed*0.5f), 0, 100);
+			float chanceToSurvive=100-Mathf.Clamp(crashSpeed+Random.Range((crashSpeed-crashSpeed*0.5f)*-1,crashSpeed-crashSpeed*0.5f), 0, 100);
 			// Appends to the label's existing text rather than replacing it.
 			CrashSpeedString.text+=(int)crashSpeed+"km/h";
-			CarDeformString.text+=p+"%";
-			ChanceToSurviveString.text+=p2+"%";
+			CarDeformString.text+=deformPercent+"%";
+			ChanceToSurviveString.text+=chanceToSurvive+"%";
 			roundEndPanel.SetActive(true);
 			roundEndPanel.GetComponent<Animator>().SetTrigger("gameEnd");
 			PlayerPrefs.SetInt("SessionLevelsCompleted",PlayerPrefs.GetInt("SessionLevelsCompleted")+1);
