@@ -198,11 +198,11 @@ public class HeadOnCarCrashTestGameController : MonoBehaviour
 
         // Same randomised deform and survival formulas as the glass-wall test, clamped to 0–100.
         float CarDeform = Mathf.Clamp(crashSpeed + Random.Range((crashSpeed - crashSpeed * 0.3f) * -1, crashSpeed - crashSpeed * 0.3f), 0, 100);
-        float DistToSurvive = 100 - Mathf.Clamp(crashSpeed + Random.Range((crashSpeed - crashSpeed * 0.5f) * -1, crashSpeed - crashSpeed * 0.5f), 0, 100);
+        float chanceToSurvive = 100 - Mathf.Clamp(crashSpeed + Random.Range((crashSpeed - crashSpeed * 0.5f) * -1, crashSpeed - crashSpeed * 0.5f), 0, 100);
 
         CrashSpeedString.text += ((int)crashSpeed).ToString() + "km/h";
         CarDeformString.text += CarDeform + "%";
-        ChanceToSurviveString.text += DistToSurvive + "%";
+        ChanceToSurviveString.text += chanceToSurvive + "%";
         roundEndPanel.SetActive(true);
         roundEndPanel.GetComponent<Animator>().SetTrigger("gameEnd");
 

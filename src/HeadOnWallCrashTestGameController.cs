@@ -31,7 +31,7 @@ public class HeadOnWallCrashTestGameController : MonoBehaviour
     public Text Mission;
     public Text startRecord;
 
-    float jumpSpeed;
+    float impactSpeed;
 
     //Damage Report
     public Text CrashSpeedString;
@@ -124,12 +124,12 @@ public class HeadOnWallCrashTestGameController : MonoBehaviour
         MissionBack.SetActive(false);
 
         // The speed is sampled when the pre-impact trigger fires, not at the moment of contact.
-        jumpSpeed =  CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
+        impactSpeed =  CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
 
         // Only a better result is saved, so the best record never goes down.
-        if (jumpSpeed > PlayerPrefs.GetFloat("HeadOnCrashSpeed", 0f))
+        if (impactSpeed > PlayerPrefs.GetFloat("HeadOnCrashSpeed", 0f))
         {
-            PlayerPrefs.SetFloat("HeadOnCrashSpeed", jumpSpeed);
+            PlayerPrefs.SetFloat("HeadOnCrashSpeed", impactSpeed);
         }
     }
 
@@ -157,9 +157,8 @@ public class HeadOnWallCrashTestGameController : MonoBehaviour
     {
         Analytics.CustomEvent("HeadOnWallCrashTest FINISHED");
         StartCoroutine(DelayedAd());
-        float currSpeed = (float)jumpSpeed;
         // The stars shown are for this run, not the saved best.
-        int finalStarsCount = (int)jumpSpeed / 70; // 212 km/h / 70 = 3 stars
+        int finalStarsCount = (int)impactSpeed / 70; // 212 km/h / 70 = 3 stars
 
         if (finalStarsCount > 3)
         {
@@ -168,15 +167,15 @@ public class HeadOnWallCrashTestGameController : MonoBehaviour
 
         GameEndPanel.Instance.SetStars(finalStarsCount);
 
-        GameEndPanel.Instance.PrintCurrentAndBestResult((int)jumpSpeed, (int)PlayerPrefs.GetFloat("HeadOnCrashSpeed", 0f), 210, "km/h");
+        GameEndPanel.Instance.PrintCurrentAndBestResult((int)impactSpeed, (int)PlayerPrefs.GetFloat("HeadOnCrashSpeed", 0f), 210, "km/h");
 
         // Random spread of ±70% of the speed, clamped to 0..100%; at 50 km/h the value lies
         // between 15 and 85.
-        float CarDeform = Mathf.Clamp(currSpeed + Random.Range((currSpeed - currSpeed * 0.3f) * -1, currSpeed - currSpeed * 0.3f), 0, 100);
-        float ChanceToSurvive = 100 - Mathf.Clamp(currSpeed + Random.Range((currSpeed - currSpeed * 0.5f) * -1, currSpeed - currSpeed * 0.5f), 0, 100);
+        float CarDeform = Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.3f) * -1, impactSpeed - impactSpeed * 0.3f), 0, 100);
+        float ChanceToSurvive = 100 - Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.5f) * -1, impactSpeed - impactSpeed * 0.5f), 0, 100);
 
         // The text is appended, so the label's own text is kept as a prefix.
-        CrashSpeedString.text += (int)currSpeed + "km/h";
+        CrashSpeedString.text += (int)impactSpeed + "km/h";
         CarDeformString.text += CarDeform + "%";
         ChanceToSurviveString.text += ChanceToSurvive + "%";
 

@@ -20,7 +20,7 @@ public class RampCrashTestGameController : MonoBehaviour {
     public GameObject roundEndPanel;
     public Text roundEndText, Itog, Mission;
     public Text startRecord;
-    private float jumpSpeed;
+    private float impactSpeed;
 
     public Text CrashSpeedString, CarDeformString, ChanceToSurviveString, CurrResult;
 
@@ -91,10 +91,10 @@ public class RampCrashTestGameController : MonoBehaviour {
         pauseBtn.SetActive(false);
         MissionBack.SetActive(false);
         // The impact speed becomes the result; the stored best never goes down.
-        jumpSpeed = CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
-        if (jumpSpeed > PlayerPrefs.GetFloat("RampImpactSpeed", 0))
+        impactSpeed = CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
+        if (impactSpeed > PlayerPrefs.GetFloat("RampImpactSpeed", 0))
         {
-            PlayerPrefs.SetFloat("RampImpactSpeed", jumpSpeed);
+            PlayerPrefs.SetFloat("RampImpactSpeed", impactSpeed);
         }
 
         // When an RCC_Camera exists, it is hidden and CameraFollow tracks the car instead.
@@ -134,10 +134,8 @@ public class RampCrashTestGameController : MonoBehaviour {
         Analytics.CustomEvent("RampCrashTest FINISHED");
         StartCoroutine(DelayedAd());
 
-        float currResult = jumpSpeed;
-
         // Integer division after the cast: 209.5 km/h gives 209 / 70 = 2 stars.
-        int starsCount = (int)jumpSpeed/ 70;
+        int starsCount = (int)impactSpeed/ 70;
 
         if (starsCount > 3)
         {
@@ -145,15 +143,15 @@ public class RampCrashTestGameController : MonoBehaviour {
         }
 
         GameEndPanel.Instance.SetStars(starsCount);
-        GameEndPanel.Instance.PrintCurrentAndBestResult((int)jumpSpeed,(int)PlayerPrefs.GetFloat("RampImpactSpeed", 0), 210, "km/h");
+        GameEndPanel.Instance.PrintCurrentAndBestResult((int)impactSpeed,(int)PlayerPrefs.GetFloat("RampImpactSpeed", 0), 210, "km/h");
 
         // A random spread of ±70% of the speed, clamped to 0..100; e.g. 50 km/h lands in 15..85.
-        float deformPercent = Mathf.Clamp(currResult + Random.Range((currResult - currResult * 0.3f) * -1, currResult - currResult * 0.3f), 0, 100);
+        float deformPercent = Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.3f) * -1, impactSpeed - impactSpeed * 0.3f), 0, 100);
 
         // A spread of ±50%, clamped, then subtracted from 100; at 50 km/h survival lies in 25..75.
-        float chanceToSurvive = 100 - Mathf.Clamp(currResult + Random.Range((currResult - currResult * 0.5f) * -1, currResult - currResult * 0.5f), 0, 100);
+        float chanceToSurvive = 100 - Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.5f) * -1, impactSpeed - impactSpeed * 0.5f), 0, 100);
 
-        CrashSpeedString.text += (int)currResult + "km/h";
+        CrashSpeedString.text += (int)impactSpeed + "km/h";
 
         CarDeformString.text += deformPercent + "%";
 

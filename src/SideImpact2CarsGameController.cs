@@ -21,7 +21,7 @@ public class SideImpact2CarsGameController : MonoBehaviour
     public GameObject roundEndPanel;
     public Text roundEndText, Itog, Mission;
     public Text startRecord;
-    private float jumpSpeed;
+    private float impactSpeed;
 
     public Text CrashSpeedString, CarDeformString, ChanceToSurviveString, CurrResult;
 
@@ -94,10 +94,10 @@ public class SideImpact2CarsGameController : MonoBehaviour
         pauseBtn.SetActive(false);
         MissionBack.SetActive(false);
         // The car's speed at impact is the result; the stored best is only raised.
-        jumpSpeed = CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
-        if (jumpSpeed > PlayerPrefs.GetFloat("SideImpact2CarsCrashSpeed", 0))
+        impactSpeed = CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
+        if (impactSpeed > PlayerPrefs.GetFloat("SideImpact2CarsCrashSpeed", 0))
         {
-            PlayerPrefs.SetFloat("SideImpact2CarsCrashSpeed", jumpSpeed);
+            PlayerPrefs.SetFloat("SideImpact2CarsCrashSpeed", impactSpeed);
         }
 
     }
@@ -125,10 +125,8 @@ public class SideImpact2CarsGameController : MonoBehaviour
         Analytics.CustomEvent("SideImpact2CarsCrashTest FINISHED");
         StartCoroutine(DelayedAd());
 
-        float currResult = jumpSpeed;
-
         // Integer division after the cast; anything from 210 km/h up gives 3 stars.
-        int starsCount = (int)jumpSpeed / 70;
+        int starsCount = (int)impactSpeed / 70;
 
         if (starsCount > 3)
         {
@@ -136,15 +134,15 @@ public class SideImpact2CarsGameController : MonoBehaviour
         }
 
         GameEndPanel.Instance.SetStars(starsCount);
-        GameEndPanel.Instance.PrintCurrentAndBestResult((int)jumpSpeed, (int)PlayerPrefs.GetFloat("SideImpact2CarsCrashSpeed", 0), 210, "km/h");
+        GameEndPanel.Instance.PrintCurrentAndBestResult((int)impactSpeed, (int)PlayerPrefs.GetFloat("SideImpact2CarsCrashSpeed", 0), 210, "km/h");
 
         // Random deformation of ±70% around the speed, clamped to 0..100.
-        float deformPercent = Mathf.Clamp(currResult + Random.Range((currResult - currResult * 0.3f) * -1, currResult - currResult * 0.3f), 0, 100);
+        float deformPercent = Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.3f) * -1, impactSpeed - impactSpeed * 0.3f), 0, 100);
 
         // Random offset of ±50%, clamped to 0..100, then taken from 100.
-        float chanceToSurvive = 100 - Mathf.Clamp(currResult + Random.Range((currResult - currResult * 0.5f) * -1, currResult - currResult * 0.5f), 0, 100);
+        float chanceToSurvive = 100 - Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.5f) * -1, impactSpeed - impactSpeed * 0.5f), 0, 100);
 
-        CrashSpeedString.text += (int)currResult + "km/h";
+        CrashSpeedString.text += (int)impactSpeed + "km/h";
 
         CarDeformString.text += deformPercent + "%";
 

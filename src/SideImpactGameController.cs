@@ -21,7 +21,7 @@ public class SideImpactGameController : MonoBehaviour
     public GameObject roundEndPanel;
     public Text roundEndText, Itog, Mission;
     public Text startRecord;
-    private float jumpSpeed;
+    private float impactSpeed;
 
     public Text CrashSpeedString, CarDeformString, ChanceToSurviveString, CurrResult;
 
@@ -93,10 +93,10 @@ public class SideImpactGameController : MonoBehaviour
         pauseBtn.SetActive(false);
         MissionBack.SetActive(false);
         // The speed at impact is the round result; the saved best is only ever raised.
-        jumpSpeed = CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
-        if (jumpSpeed > PlayerPrefs.GetFloat("SideImpactSpeed", 0))
+        impactSpeed = CarContainer.Instance.currCar.GetComponent<RCC_CarControllerV3>().speed;
+        if (impactSpeed > PlayerPrefs.GetFloat("SideImpactSpeed", 0))
         {
-            PlayerPrefs.SetFloat("SideImpactSpeed", jumpSpeed);
+            PlayerPrefs.SetFloat("SideImpactSpeed", impactSpeed);
         }
     }
     public void WallCrash()
@@ -122,11 +122,10 @@ public class SideImpactGameController : MonoBehaviour
     {
         Analytics.CustomEvent("SideImpactCrashTest FINISHED");
         StartCoroutine(DelayedAd());
-        float currResult = jumpSpeed;
 
         // The speed is cast before dividing, so this is integer division: 139.9 km/h gives 139 /
         // 70 = 1 star.
-        int starsCount = (int)jumpSpeed / 70;
+        int starsCount = (int)impactSpeed / 70;
 
         if (starsCount > 3)
         {
@@ -134,18 +133,18 @@ public class SideImpactGameController : MonoBehaviour
         }
 
         GameEndPanel.Instance.SetStars(starsCount);
-        GameEndPanel.Instance.PrintCurrentAndBestResult((int)jumpSpeed, (int)PlayerPrefs.GetFloat("SideImpactSpeed", 0), 210, "km/h");
+        GameEndPanel.Instance.PrintCurrentAndBestResult((int)impactSpeed, (int)PlayerPrefs.GetFloat("SideImpactSpeed", 0), 210, "km/h");
 
         // Speed plus a random offset of up to 70% of it either way, clamped to 0..100; at 100 km/h
         // this gives 30..170, shown as 30..100.
-        float deformPercent = Mathf.Clamp(currResult + Random.Range((currResult - currResult * 0.3f) * -1, currResult - currResult * 0.3f),0,100);
+        float deformPercent = Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.3f) * -1, impactSpeed - impactSpeed * 0.3f),0,100);
 
         // Speed plus up to 50% either way, clamped, then taken from 100; at 100 km/h survival
         // falls between 0 and 50.
-        float chanceToSurvive = 100 - Mathf.Clamp(currResult + Random.Range((currResult - currResult * 0.5f) * -1, currResult - currResult * 0.5f),0,100);
+        float chanceToSurvive = 100 - Mathf.Clamp(impactSpeed + Random.Range((impactSpeed - impactSpeed * 0.5f) * -1, impactSpeed - impactSpeed * 0.5f),0,100);
 
         // Appends to the label, so whatever text it already holds stays in front.
-        CrashSpeedString.text += (int)currResult + "km/h";
+        CrashSpeedString.text += (int)impactSpeed + "km/h";
 
         CarDeformString.text += deformPercent + "%";
 

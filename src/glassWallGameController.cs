@@ -149,9 +149,7 @@ public class glassWallGameController : MonoBehaviour {
     public void ShowRoundStat () {
         UnityEngine.Analytics.Analytics.CustomEvent("GlassWallsCrashTest FINISHED");
         StartCoroutine(DelayedAd());
-        
 
-        float jumpSpd = jumpSpeed;
         int starIndex = (int)jumpSpeed / 50;
         if (starIndex > 3)
         {
@@ -163,15 +161,15 @@ public class glassWallGameController : MonoBehaviour {
 
         // Deform is speed plus or minus up to 70% of speed, clamped to 0–100. Example: 60 gives a
         // value from 18 to 100.
-        float CarDeform = Mathf.Clamp(jumpSpd + Random.Range((jumpSpd - jumpSpd * 0.3f) * -1, jumpSpd - jumpSpd * 0.3f), 0, 100);
+        float CarDeform = Mathf.Clamp(jumpSpeed + Random.Range((jumpSpeed - jumpSpeed * 0.3f) * -1, jumpSpeed - jumpSpeed * 0.3f), 0, 100);
         // Survival is 100 minus speed plus or minus up to 50% of speed. Example: 60 km/h gives
         // 0–70%.
-        float DistToSurvive = 100 - Mathf.Clamp(jumpSpd + Random.Range((jumpSpd - jumpSpd * 0.5f) * -1, jumpSpd - jumpSpd * 0.5f), 0, 100);
+        float chanceToSurvive = 100 - Mathf.Clamp(jumpSpeed + Random.Range((jumpSpeed - jumpSpeed * 0.5f) * -1, jumpSpeed - jumpSpeed * 0.5f), 0, 100);
 
         // These append with +=, so each round result is added after the label's existing text.
-        CrashSpeedString.text += ((int)jumpSpd).ToString() + "km/h";
+        CrashSpeedString.text += ((int)jumpSpeed).ToString() + "km/h";
         CarDeformString.text += CarDeform + "%";
-        ChanceToSurviveString.text += DistToSurvive + "%";
+        ChanceToSurviveString.text += chanceToSurvive + "%";
         roundEndPanel.SetActive(true);
         roundEndPanel.GetComponent<Animator>().SetTrigger("gameEnd");
 
