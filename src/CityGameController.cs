@@ -214,7 +214,7 @@ public class CityGameController : MonoBehaviour
     {
         FindObjectOfType<RCC_Camera>().ChangeCamera(RCC_Camera.CameraMode.CINEMATIC);
     }
-    System.Collections.IEnumerator W84FixUp()
+    IEnumerator W84FixUp()
     {
         yield return new WaitForSeconds(.1f);
         FindObjectOfType<RCC_Camera>().ChangeCamera(RCC_Camera.CameraMode.CINEMATIC);

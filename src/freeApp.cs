@@ -26,7 +26,7 @@ public class freeApp : MonoBehaviour {
 		img.sprite = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), new Vector2 (0, 0));
 	}
 
-	System.Collections.IEnumerator checkInternetConnection(){
+	IEnumerator checkInternetConnection(){
 		WWW www = new WWW("http://google.com");
 		yield return www;
 
@@ -49,8 +49,8 @@ public class freeApp : MonoBehaviour {
 	void HandleRemoteUpdate() {
 		Debug.Log ("remote setting update");
 		// Remote values replace the defaults, and the defaults are used when a key is missing.
-		appLink = UnityEngine.RemoteSettings.GetString("appLink", DefaultAppLink);
-		imgUrl = UnityEngine.RemoteSettings.GetString("imgUrl", DefaultImgUrl);
+		appLink = RemoteSettings.GetString("appLink", DefaultAppLink);
+		imgUrl = RemoteSettings.GetString("imgUrl", DefaultImgUrl);
 		StartCoroutine (GetImage ());
 	}
 

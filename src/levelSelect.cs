@@ -65,47 +65,47 @@ public class levelSelect : MonoBehaviour
     /// </summary>
     bool BlockCheck()
     {
-        int reqiuredStarsCount = 0;
+        int requiredStarsCount = 0;
 
         // Required stars grow with the level: levels 0 to 2 are always open, level 7 needs 15.
         switch (levelID)
         {
             case 0:
-                reqiuredStarsCount = 0;
+                requiredStarsCount = 0;
                 break;
             case 1:
-                reqiuredStarsCount = 0;
+                requiredStarsCount = 0;
                 break;
             case 2:
-                reqiuredStarsCount = 0;
+                requiredStarsCount = 0;
                 break;
             case 3:
-                reqiuredStarsCount = 5;
+                requiredStarsCount = 5;
                 break;
             case 4:
-                reqiuredStarsCount = 7;
+                requiredStarsCount = 7;
                 break;
             case 5:
-                reqiuredStarsCount = 9;
+                requiredStarsCount = 9;
                 break;
             case 6:
-                reqiuredStarsCount = 12;
+                requiredStarsCount = 12;
                 break;
             case 7:
-                reqiuredStarsCount = 15;
+                requiredStarsCount = 15;
                 break;
             default:
-                reqiuredStarsCount = 0;
+                requiredStarsCount = 0;
                 break;
         }
 
-        Debug.Log("total stars count: " + TotalStarsCount().ToString() + "\nrequired stars count: " + reqiuredStarsCount.ToString());
+        Debug.Log("total stars count: " + TotalStarsCount().ToString() + "\nrequired stars count: " + requiredStarsCount.ToString());
 
         // Example: with 6 stars in total, level 4 (needs 7) is locked and shows "6/7".
-        if (TotalStarsCount() < reqiuredStarsCount)
+        if (TotalStarsCount() < requiredStarsCount)
         {
             IconblockObj.SetActive(true);
-            starsReqiuredCountText.text = TotalStarsCount().ToString() + "/" + reqiuredStarsCount.ToString();
+            starsReqiuredCountText.text = TotalStarsCount().ToString() + "/" + requiredStarsCount.ToString();
             SelectButtonImage.sprite = _watchAd;
             progressThings.SetActive(false);
             AdsWarning.SetActive(true);
