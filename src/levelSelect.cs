@@ -550,30 +550,21 @@ public class levelSelect : MonoBehaviour
     {
         GetCurrLevel();
         levelID += 1;
+        if (levelID >= LevelImages.Length)
+        {
+            levelID = 0;
+        }
 
         // The lock check runs on the next level.
         if (BlockCheck())
         {
-            if(levelID >= LevelImages.Length)
-            {
-                levelID = 0;
-            }
-
             // Only opens the ad panel; the ad is then started from
             // BlockAdPanel.OpenLvlWithRewardedAd.
             AdBlockPanel.SetActive(true);
         }
         else
         {
-            if (levelID >= LevelImages.Length)
-            {
-                levelID = 0;
-                LoadLevel();
-            }
-            else
-            {
-                LoadLevel();
-            }
+            LoadLevel();
         }
     }
 
